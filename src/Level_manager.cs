@@ -16,7 +16,7 @@ public class Level_manager : MonoBehaviour {
 	public Text LevelNoText;
 	void Awake () {
         levelselected = PlayerPrefs.GetInt ("Level Selected");
-		levelreached = PlayerPrefs.GetInt ("Level Reached");
+		levelreached = PlayerPrefs.GetInt ("LevelReached");
 
 		Debug.Log ("level selected in game:" +levelselected);
 		LevelNoText = GameObject.FindGameObjectWithTag ("levelnotext").GetComponent<Text>();
