@@ -160,6 +160,22 @@ public class GameTests
 	}
 
 	[Fact]
+	public void Ads_AskedForOnTheSelectionScreen_ShownOnChoosingAndAtMissionComplete ()
+	{
+		StringWriter log = new StringWriter ();
+		TextWriter console = System.Console.Out;
+		System.Console.SetOut (log);
+		try {
+			Play ("send Selection change_scene Leve Selection\nload Scene 1\nhit Dino0 Enemy0\nwait 7\nhit Dino0 Enemy1");
+		} finally {
+			System.Console.SetOut (console);
+		}
+		string[] lines = log.ToString ().Split ('\n');
+		Assert.Single (lines, l => l.Contains ("interstitial requested"));
+		Assert.Equal (2, lines.Count (l => l.Contains ("interstitial asked for")));
+	}
+
+	[Fact]
 	public void Escape_TogglesQuitMenuAndPause_ButNotWhileLoadingShows ()
 	{
 		Play ("key Escape");
