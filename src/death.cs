@@ -45,11 +45,14 @@ public class death : MonoBehaviour {
             Debug.Log("being hit");
             // Calls Die on this object and all of its children.
             BroadcastMessage("Die");
-            StartCoroutine(kill());
+            // A contact while this kill sequence runs starts no second one.
+            if (CanMove)
+                StartCoroutine(kill());
         }
 	}
 	IEnumerator kill()
 	{
+		CanMove = false;
 		animator.SetBool ("Kill", true);
 		// WaitForSeconds uses scaled time, so at 0.5 the 3-second wait lasts about 6 real seconds.
 		Time.timeScale = 0.5f;
@@ -69,7 +72,7 @@ public class death : MonoBehaviour {
 		Time.timeScale = 1.0f;
 		killcam.SetActive (false);
 		maincam.SetActive (true);
-
+		CanMove = true;
 	}
 
 }

@@ -2,21 +2,11 @@
 // at the host's next frame, through the builder registered under that name.
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; internal set; }
-	}
-
 	public static class SceneManager
 	{
 		public static void LoadScene (string sceneName)
 		{
 			Host.requestedScene = sceneName;
-		}
-
-		public static Scene GetSceneByName (string name)
-		{
-			return new Scene { name = name };
 		}
 	}
 }

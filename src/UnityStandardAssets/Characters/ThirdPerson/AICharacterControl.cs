@@ -192,7 +192,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         public void level2Won()
         {
             Debug.Log("level won");
-            UnityEngine.SceneManagement.SceneManager.GetSceneByName(nextlevel);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(nextlevel);
         }
         IEnumerator waitBeforeKillingAnimal()
         {
