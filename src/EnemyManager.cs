@@ -16,7 +16,7 @@ public class EnemyManager : MonoBehaviour {
 	public int NumberOfEnemiesKilled;
 	public GameObject missionpassed;
 	public timerScript tm;
-	private int levelreched;
+	private int levelreached;
 	private int levelselected;
 	public int totalnumberofanimals;
 	public Text totalanimals;
@@ -24,9 +24,9 @@ public class EnemyManager : MonoBehaviour {
 	// Use this for initialization
 	void Awake()
 	{
-		// Read in Awake so checknextleveltounloac compares the values that were stored when this
+		// Read in Awake so checknextleveltounlock compares the values that were stored when this
 		// scene opened.
-		levelreched = PlayerPrefs.GetInt ("LevelReached");
+		levelreached = PlayerPrefs.GetInt ("LevelReached");
 		levelselected = PlayerPrefs.GetInt ("Level Selected");
 	}
 	void Start () {
@@ -49,7 +49,7 @@ public class EnemyManager : MonoBehaviour {
 		if(NumberOfEnemiesKilled==totalnumberofenemies && onetimeonly )
 		{
 			Debug.Log("all enemies killed");
-			checknextleveltounloac ();
+			checknextleveltounlock ();
 			tm.pausetimer = false;
 			onetimeonly = false;
 		}
@@ -84,7 +84,7 @@ public class EnemyManager : MonoBehaviour {
 		NumberOfEnemiesKilled++;
 		NumerOfEnemiesKileldText.text=NumberOfEnemiesKilled.ToString ();
 		if (NumberOfEnemiesKilled == totalnumberofenemies) {
-			StartCoroutine (waitbeforelaoding());
+			StartCoroutine (waitbeforemissionpassed());
 
 			Debug.Log ("mission passed");
 
@@ -96,7 +96,7 @@ public class EnemyManager : MonoBehaviour {
 		this.gameObject.SetActive (false);
 
 	}
-	IEnumerator waitbeforelaoding()
+	IEnumerator waitbeforemissionpassed()
 	{
         if (AdmobAds_Custom.instance)
         {
@@ -118,14 +118,14 @@ public class EnemyManager : MonoBehaviour {
 	/// Unlocks only when the level played is the highest one reached. With reached 3 and selected
 	/// 3, reached becomes 4. Replaying level 1 changes nothing.
 	/// </summary>
-	void checknextleveltounloac()
+	void checknextleveltounlock()
 	{
 
-		if (levelreched == levelselected)
+		if (levelreached == levelselected)
 		{
-			levelreched++;
-			PlayerPrefs.SetInt ("LevelReached", levelreched);
-			Debug.Log ("level reached is " + levelreched);
+			levelreached++;
+			PlayerPrefs.SetInt ("LevelReached", levelreached);
+			Debug.Log ("level reached is " + levelreached);
 		}
 	}
 }

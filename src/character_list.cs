@@ -7,7 +7,7 @@ public class character_list : MonoBehaviour {
 	public GameObject[] characterlist;
 	public GameObject quitmenu;
 	private int index;
-	private int carSelected ;
+	private int characterselected ;
 	public GameObject quitbutton;
 	public GameObject loadinggmenu;
 	public GameObject playbutton;
@@ -23,15 +23,15 @@ public class character_list : MonoBehaviour {
 
         // The saved index is used both into characterlist and as a child index of each entry's
         // parent. The entries are expected to be siblings in the same order.
-        carSelected = PlayerPrefs.GetInt ("characterselected", 0);
-		index = carSelected;
+        characterselected = PlayerPrefs.GetInt ("characterselected", 0);
+		index = characterselected;
 		foreach (GameObject g in characterlist){
 			// Names are compared, so only the entry whose name matches the saved child stays
 			// active.
-			if (g.name != g.transform.parent.GetChild (carSelected).gameObject.name) {
+			if (g.name != g.transform.parent.GetChild (characterselected).gameObject.name) {
 				g.SetActive (false);
 				Debug.Log ("go is called " + g);
-				Debug.Log ("value check " + g.transform.parent.GetChild (carSelected).gameObject.name);
+				Debug.Log ("value check " + g.transform.parent.GetChild (characterselected).gameObject.name);
 			
 			} else {
 				g.SetActive (true);
@@ -141,7 +141,7 @@ public class character_list : MonoBehaviour {
 	}
 	public void checkindex()
 	{
-		Debug.Log ("value of carselecteed :" + carSelected);
+		Debug.Log ("value of carselecteed :" + characterselected);
 	}
 	
 	public void home()

@@ -51,7 +51,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         {
             if (!dead)
             {
-                dionmovement();
+                dinomovement();
             }
             else
             {
@@ -102,7 +102,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
 
         }
         /// <summary>
-        /// Re-arms the stop in dionmovement after 10 seconds, so that stop happens at most once per
+        /// Re-arms the stop in dinomovement after 10 seconds, so that stop happens at most once per
         /// 10 seconds.
         /// </summary>
         IEnumerator wait()
@@ -120,13 +120,13 @@ namespace UnityStandardAssets.Characters.ThirdPerson
 		{
 			Debug.Log ("dying is being called");
 			dead = true;
-			StartCoroutine (falseafter2sec());
+			StartCoroutine (falseafter3sec());
 		}
 
         /// <summary>
         /// Holds the Death flag for 3 seconds so the death animation can play before it is cleared.
         /// </summary>
-        IEnumerator falseafter2sec()
+        IEnumerator falseafter3sec()
         {
             anim.SetBool("Death", true);
             yield return new WaitForSeconds(3);
@@ -135,7 +135,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         /// <summary>
         /// target must be set, because its position is read every frame while alive.
         /// </summary>
-        public void dionmovement()
+        public void dinomovement()
         {
             agent.SetDestination(target.position);
 			// The character walks only while it is farther than the stopping distance. Otherwise
@@ -194,7 +194,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
             Debug.Log("level won");
             UnityEngine.SceneManagement.SceneManager.LoadScene(nextlevel);
         }
-        IEnumerator waitBeforeKillingAnimal()
+        IEnumerator playattack()
         {
             Enemy.SetBool("attacking", true);
             yield return new WaitForSeconds(0.2f);
@@ -208,7 +208,7 @@ namespace UnityStandardAssets.Characters.ThirdPerson
         {
 
             GameObject hit = collision.gameObject;
-            StartCoroutine(waitBeforeKillingAnimal());
+            StartCoroutine(playattack());
             Health health = hit.GetComponent<Health>();
             if (health != null)
             {
