@@ -42,8 +42,8 @@ public class Health : MonoBehaviour {
 		
 		StartCoroutine(waitBeforeKillingAnimal());
 		}
-		// The fill assumes a maximum of 100, so 40 health fills 0.4 of the bar.
-		healthBar.fillAmount = (float)currentHealth / 100;
+		// With maxHealth 100, 40 health fills 0.4 of the bar.
+		healthBar.fillAmount = (float)currentHealth / maxHealth;
 	}
 	IEnumerator waitBeforeKillingAnimal()
 	{

@@ -9,8 +9,6 @@ public class Level_manager : MonoBehaviour {
 	private int nextlvl;
 	private int levelreached;
 
-	private int temp;
-
     public GameObject quitmenu;
     public GameObject[] levels;
 	public Text LevelNoText;
@@ -23,8 +21,7 @@ public class Level_manager : MonoBehaviour {
 	}
 	void Start () {
 		// The level number is shown 1-based, so a stored 0 displays as "1".
-		temp = levelselected + 1;
-		LevelNoText.text = temp.ToString ();
+		LevelNoText.text = (levelselected + 1).ToString ();
 			
 		// Starts at 1, so levels[0] keeps its scene state. An out-of-range selection activates
 		// nothing else.
@@ -63,11 +60,11 @@ public class Level_manager : MonoBehaviour {
 			Debug.Log ("next level to be loaded" + levelselected);
 		}
 		// The loading scene picks up this static value.
-		loading.scenetoload = ("Scene 1");
+		loading.scenetoload = "Scene 1";
 	}
 	public void restartScene()
 	{
-		loading.scenetoload = ("Scene 1");
+		loading.scenetoload = "Scene 1";
 	}
 	public void pause()
 	{
@@ -79,7 +76,7 @@ public class Level_manager : MonoBehaviour {
 	}
 	public void home()
 	{
-		loading.scenetoload = ("Dino Selection");
+		loading.scenetoload = "Dino Selection";
 	}
 	public void quit()
 	{

@@ -128,7 +128,7 @@ public class character_list : MonoBehaviour {
                 Debug.Log("showing ads for the dino selection");
                 dino.SetActive(false);
                 // The loading screen reads this static field and loads the scene.
-                loading.scenetoload = ("Leve Selection");
+                loading.scenetoload = "Leve Selection";
 			break;
 		}
 

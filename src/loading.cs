@@ -21,11 +21,11 @@ public class loading : MonoBehaviour {
 		// stall the timer.
 		Time.timeScale = 1;
 	
-		if (timer < 3) {
+		if (timer < totaltime) {
 			timer = timer + Time.deltaTime;
 			// With totaltime 3 this is timer/2: the bar fills at 2 seconds and the scene loads at
 			// 3.
-			slider.value = (timer) * (1/(totaltime-1));
+			slider.value = timer * (1/(totaltime-1));
 		} else {
 			timer = totaltime;
 
